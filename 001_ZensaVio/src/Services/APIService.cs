@@ -16,7 +16,7 @@ namespace ZensaVio.Services
         HttpClient _client;
 
         private readonly string _route;
-        private readonly string _api = "http://api.insurer.example:63237/api/";
+        private readonly string _api = Environment.GetEnvironmentVariable("ZENSAVIO_API") ?? "http://api.insurer.example:63237/api/";
 
         public APIService(string route)
         {

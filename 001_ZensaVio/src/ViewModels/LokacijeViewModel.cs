@@ -15,7 +15,7 @@ namespace ZensaVio.ViewModels
 {
     public class LokacijeViewModel : BaseViewModel
     {
-        private readonly APIService<Ispostava> _apiService;
+        private readonly APIService<Ispostava> _apiService = new APIService<Ispostava>("Ispostava");
         public ObservableCollection<Ispostava> ispostave { get; set; }
 
         Xamarin.Forms.Maps.Map mapa;

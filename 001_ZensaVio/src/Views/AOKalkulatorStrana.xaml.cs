@@ -1,14 +1,22 @@
+using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZensaVio.ViewModels;
+using static ZensaVio.ViewModels.AOKalkulatorViewModel;
 
 namespace ZensaVio.Views
 {
+	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class AOKalkulatorStrana : ContentPage
 	{
+		/// <summary>
+		/// Code-behind only loads the XAML; calculator values come from bindings to its view model.
+		/// </summary>
 		public AOKalkulatorStrana()
 		{
+			// Builds the controls declared in the XAML; bindings resolve only after this runs.
 			InitializeComponent();
+			BindingContext = new AOKalkulatorViewModel();
 		}
 
 		/// <summary>
@@ -17,7 +25,7 @@ namespace ZensaVio.Views
 		/// </summary>
 		private void InitializeComponent()
 		{
-			SetBinding(TitleProperty, nameof(AOKalkulatorViewModel.NaslovStranice));
+			this.SetBinding(TitleProperty, nameof(AOKalkulatorViewModel.NaslovStranice));
 
 			var vrstaRegistracije = KreirajPicker("Vrsta registracije",
 				nameof(AOKalkulatorViewModel.VrsteRegistracije),

@@ -1,5 +1,7 @@
 using ZensaVio.ViewModels;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.WindowsSpecific;
 
 namespace ZensaVio.Views
 {
@@ -13,6 +15,12 @@ namespace ZensaVio.Views
             InitializeComponent();
             // Field keeps the view model reachable from code-behind after binding.
             BindingContext = _viewModel = new ImovinaViewModel();
+        }
+
+        private void __InitComponentRuntime()
+        {
+            // Parses the XAML tied to this page type and builds its controls at runtime.
+            Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(ImovinaStrana));
         }
     }
 }

@@ -1,7 +1,6 @@
 using ZensaVio.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.Effects;
 using ZensaVio.Models;
 

@@ -1,3 +1,6 @@
+using System;
+using Sharpnado.MaterialFrame;
+using ZensaVio.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -10,6 +13,11 @@ namespace ZensaVio.Views.Imovina
         {
             // Builds the XAML layout; must run before any member accesses its elements.
             InitializeComponent ();
+        }
+
+        private void DeluxStrana_Clicked(object sender, EventArgs e)
+        {
+           
         }
     }
 }

@@ -1,4 +1,5 @@
 using Xamarin.Essentials;
+using ZensaVio.Models;
 using ZensaVio.ViewModels;
 using System;
 using Xamarin.Forms;
