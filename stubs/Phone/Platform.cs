@@ -26,6 +26,7 @@ namespace Phone
         readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
         readonly Thread thread = Thread.CurrentThread;
         static int inFlight;
+        int operations;
 
         public MainLoop() => DiagnosticListener.AllListeners.Subscribe(this);
 
@@ -39,6 +40,11 @@ namespace Phone
         public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
 
         public void Post(Action action) => queue.Add(action);
+
+        // An async void method (an event handler, a command) counts as work until it completes.
+        public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref operations);
 
         /// <summary>Runs posted work until nothing is left to do or wait for.</summary>
         public void Pump(int quietMs = 120, int limitMs = 20000)
@@ -59,7 +65,7 @@ namespace Phone
                     }
                     idleSince = watch.ElapsedMilliseconds;
                 }
-                else if (Volatile.Read(ref inFlight) > 0)
+                else if (Volatile.Read(ref inFlight) > 0 || (Volatile.Read(ref operations) > 0 && Screen.PendingAlert == null))
                 {
                     idleSince = watch.ElapsedMilliseconds;
                 }
@@ -68,6 +74,7 @@ namespace Phone
                     return;
                 }
             }
+            Console.Error.WriteLine($"phone: still busy after {limitMs} ms ({operations} operations, {inFlight} requests)");
         }
 
         void IObserver<DiagnosticListener>.OnNext(DiagnosticListener listener)
