@@ -424,7 +424,7 @@ namespace ZensaVio.ViewModels
             }
             if (SelectedVrstaGoriva == "Benzin")
             {
-                tehnickiPregled = cijeneTehnicki[0];
+                tehnickiPregled = cijeneTehnicki[1];
             }
             if (SelectedVrstaGoriva == "Plin")
             {
