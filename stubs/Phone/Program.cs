@@ -19,6 +19,9 @@ namespace Phone
         static int Main(string[] args)
         {
             Console.OutputEncoding = System.Text.Encoding.UTF8;
+            // The screen goes to standard output; what the app writes to the console is the phone's log.
+            var screen = new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true };
+            Console.SetOut(Console.Error);
             var loop = new MainLoop();
             SynchronizationContext.SetSynchronizationContext(loop);
 
@@ -67,7 +70,7 @@ namespace Phone
             app.SendStart();
             loop.Pump();
             Screen.Settle(loop);
-            Console.WriteLine(Screen.Render());
+            screen.WriteLine(Screen.Render());
 
             string line;
             while ((line = Console.ReadLine()) != null)
@@ -86,7 +89,7 @@ namespace Phone
                 Screen.Settle(loop);
                 if (problem != null)
                     Screen.Event(problem);
-                Console.WriteLine(Screen.Render());
+                screen.WriteLine(Screen.Render());
             }
             return 0;
         }

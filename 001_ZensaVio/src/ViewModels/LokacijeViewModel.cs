@@ -203,6 +203,7 @@ namespace ZensaVio.ViewModels
                 try
                 {
                     MapSpan mapSpan = MapSpan.FromCenterAndRadius(position, Distance.FromMeters(80000));
+                    mapa.MoveToRegion(mapSpan);
                 }
                 catch (Exception ex)
                 {
