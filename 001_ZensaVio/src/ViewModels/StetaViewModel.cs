@@ -65,7 +65,7 @@ namespace ZensaVio.ViewModels
 
         void OnDokumentSelected(Dokument item)
         {
-            IsVisible = false;
+            // The page stays visible: "Preuzimam..." is inside it.
             Loading = true;
             if (item == null)
                 return;
