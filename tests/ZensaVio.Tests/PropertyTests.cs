@@ -50,6 +50,7 @@ public class PropertyTests : IDisposable
         phone.Do("tap Putničko");
         Assert.Contains("device: browser: https://www.soldeto.example/pzo/#/polica/1004-porodicna-polica-na-15-dana-za-region",
             phone.Do("tap Porodična polica 15 dana"));
+        Assert.Contains("device: dial: +38760000000", phone.Do("tap Pozovi"));
         Assert.StartsWith("== Kišobran ==", phone.Do("tap Kišobran"));
     }
 
