@@ -40,6 +40,12 @@ builder.Logging.SetMinimumLevel(LogLevel.Warning);
 builder.Logging.AddFilter("Microsoft.Extensions.Hosting", LogLevel.None); // a failed start is reported below in one line
 builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
 var app = builder.Build();
+app.Use((context, next) =>
+{
+    // Each request on standard output, before it is answered.
+    Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
+    return next(context);
+});
 
 app.MapGet("/api/{model}", (string model, HttpRequest request) =>
 {

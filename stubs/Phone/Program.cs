@@ -28,7 +28,11 @@ namespace Phone
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--offline")
+                {
                     Essentials.Phone.Online = false;
+                    // No internet: every request of this process goes to a proxy whose name never resolves (RFC 6761), so none reaches a server.
+                    System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://offline.invalid");
+                }
                 else if (args[i] == "--gps" && i + 1 < args.Length)
                 {
                     var at = args[++i].Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();

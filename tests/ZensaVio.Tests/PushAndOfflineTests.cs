@@ -43,7 +43,7 @@ public class PushAndOfflineTests : IDisposable
     }
 
     [Fact]
-    public void AClaimOpenedOnlineOpensAgainOfflineFromTheCache()
+    public void AClaimOpenedOnlineOpensAgainOfflineFromTheCacheWithNoRequest()
     {
         string storage;
         using (var online = new Phone(api.Url))
@@ -52,15 +52,24 @@ public class PushAndOfflineTests : IDisposable
             online.Do("tap Štete");
             Assert.Contains("Prijava štete na vozilu", online.Do("tap Šteta na vozilu"));
         }
+        int asked;
+        lock (api.Output)
+        {
+            Assert.Contains("GET /api/Steta/1", api.Output.ToString());
+            asked = api.Output.Length;
+        }
 
-        // Same storage, no internet and no server: the list is still within its minute, the claim comes from the cache.
-        using var offline = new Phone(StoppedApi(), "--offline", storage);
+        // Same storage, the server up, no internet: the list is still within its minute, the claim comes from the cache.
+        using var offline = new Phone(api.Url, "--offline", storage);
         var list = offline.Do("tap Štete");
         Assert.Contains("Šteta na imovini", list);
         Assert.DoesNotContain(Unreachable, list);
         var claim = offline.Do("tap Šteta na vozilu");
         Assert.StartsWith("== Šteta na vozilu ==", claim);
         Assert.Contains("Evropski izvještaj o saobraćajnoj nezgodi", claim);
+        Assert.Contains(Unreachable, offline.Do("tab Novosti"));
+        lock (api.Output)
+            Assert.Equal(asked, api.Output.Length);
     }
 
     [Fact]
