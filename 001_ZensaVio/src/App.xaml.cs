@@ -64,7 +64,7 @@ namespace ZensaVio
             if (Current != this && Current is App app)
             {
                 // Old Window and Page are from last app run
-                AppActions.OnAppAction -= app.AppActions_OnAppAction;
+                AppActions.OnAppAction -= AppActions_OnAppAction;
                 return;
             }
 

@@ -38,9 +38,15 @@ public class ClaimsTests : IDisposable
     {
         using var phone = new Phone(api.Url);
         phone.Do("tap Štete");
+        // A document of another claim first: that claim's page, left behind, opens nothing later.
+        phone.Do("tap Šteta na imovini");
+        Assert.Contains("device: open file ", phone.Do("tap Popis oštećenih stvari"));
+        phone.Do("back");
+        // Nezgoda's id, 40000, does not fit in 16 bits.
         phone.Do("tap Nezgoda");
 
         var screen = phone.Do("tap Prijava nezgode");
+        Assert.Single(screen.Split('\n'), line => line.StartsWith("device: open file "));
 
         // StetaViewModel opens StorageDirectory/SoldeTo/originalFileName; the phone's storage directory
         // is Phone/Download under its data folder.

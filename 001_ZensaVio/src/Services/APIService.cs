@@ -59,7 +59,7 @@ namespace ZensaVio.Services
                         if (!string.IsNullOrEmpty(search))
                             builder.Query = "Search=" + search;
                         if (!string.IsNullOrEmpty(sort))
-                            builder.Query = "Sort=" + sort;
+                            builder.Query = (string.IsNullOrEmpty(search) ? "" : "Search=" + search + "&") + "Sort=" + sort;
 
                         using (var resp = await _client.GetAsync(builder.Uri))
                         {
@@ -99,7 +99,7 @@ namespace ZensaVio.Services
                         if (!string.IsNullOrEmpty(search))
                             builder.Query = "Search=" + search;
                         if (!string.IsNullOrEmpty(sort))
-                            builder.Query = "Sort=" + sort;
+                            builder.Query = (string.IsNullOrEmpty(search) ? "" : "Search=" + search + "&") + "Sort=" + sort;
 
                         using (var resp = await _client.GetAsync(builder.Uri))
                         {
@@ -142,7 +142,8 @@ namespace ZensaVio.Services
 
             if (Connectivity.NetworkAccess != NetworkAccess.Internet)
             {
-                result = Barrel.Current.Get<string>(key);
+                // No cached entry: an empty result, read as null like a failed response below.
+                result = Barrel.Current.Get<string>(key) ?? string.Empty;
                 return JsonConvert.DeserializeObject<T>(result);
             }
             else

@@ -156,16 +156,24 @@ namespace ZensaVio.ViewModels
 
                 Xamarin.Forms.Maps.Position position = new Xamarin.Forms.Maps.Position();
 
-                // With GPS available, distances are measured from the device's position. Otherwise
-                // they use the fixed coordinates in koordinateDirekcije, and the distance labels
-                // further down are left empty.
+                // With GPS available, distances are measured from the device's position. Otherwise,
+                // or when GPS gives no fix, they use the fixed coordinates in koordinateDirekcije;
+                // without GPS the distance labels further down are left empty.
                 if(DependencyService.Get<Helpers.ILocationSettings>().isGpsAvailable())
                 {
-                    var location = await Geolocation.GetLocationAsync(new GeolocationRequest
+                    Location location = null;
+                    try
                     {
-                        DesiredAccuracy = GeolocationAccuracy.High,
-                        Timeout = System.TimeSpan.FromSeconds(30)
-                    });
+                        location = await Geolocation.GetLocationAsync(new GeolocationRequest
+                        {
+                            DesiredAccuracy = GeolocationAccuracy.High,
+                            Timeout = System.TimeSpan.FromSeconds(30)
+                        });
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    location = location ?? koordinateDirekcije;
                     position = new Xamarin.Forms.Maps.Position(location.Latitude, location.Longitude);
                 }
                 else
@@ -420,20 +428,29 @@ namespace ZensaVio.ViewModels
                         if (DependencyService.Get<Helpers.ILocationSettings>().isGpsAvailable())
                         {
                             var zadnjaLokacija = Geolocation.GetLastKnownLocationAsync();
-                            zadnjaLokacija.Wait();
+                            await zadnjaLokacija;
                             var korisnikovaLokacija = zadnjaLokacija.Result;
                             // If no last known position is cached, a fresh fix is requested with
                             // high accuracy and a 30-second timeout.
                             if (korisnikovaLokacija == null)
                             {
-                                var location = await Geolocation.GetLocationAsync(new GeolocationRequest
+                                try
                                 {
-                                    DesiredAccuracy = GeolocationAccuracy.High,
-                                    Timeout = System.TimeSpan.FromSeconds(30)
-                                });
+                                    var location = await Geolocation.GetLocationAsync(new GeolocationRequest
+                                    {
+                                        DesiredAccuracy = GeolocationAccuracy.High,
+                                        Timeout = System.TimeSpan.FromSeconds(30)
+                                    });
 
-                                korisnikovaLokacija = location;
+                                    korisnikovaLokacija = location;
+                                }
+                                catch (Exception)
+                                {
+                                }
                             }
+                            // Without a fix there is no position to measure from.
+                            if (korisnikovaLokacija == null)
+                                return;
                             // The search starts from the first listed location. With an empty
                             // list, a dummy location at the fallback coordinates is used, so
                             // najbliza is never null.

@@ -43,8 +43,7 @@ namespace ZensaVio.ViewModels
             try
             {
                 Novosti.Clear();
-                // GetAll sends only the last of search and sort, so the search goes alone and
-                // each search has its own cache key.
+                // Each search has its own cache key.
                 var obj = await _apiService.GetAll("getNovosti" + Search, Search, "", 1, false);
                 foreach (var item in obj.Data)
                 {

@@ -97,6 +97,8 @@ namespace ZensaVio.ViewModels
         /// </summary>
         void FilesService_OnFileDownloaded(object sender, DownloadEventArgs e)
         {
+           // Unsubscribed once its download is done, so a page left behind opens nothing later.
+           downloader.OnFileDownloaded -= FilesService_OnFileDownloaded;
            OpenPdfFile();
         }        
         public void OnAppearing()       
@@ -134,9 +136,7 @@ namespace ZensaVio.ViewModels
             IsBusy = true;
             try
             {
-                // Convert.ToInt16 throws an OverflowException for ids above 32767. The catch below
-                // swallows it, and the page stays empty.
-                var item = await _apiService.GetById(Convert.ToInt16(itemId), $"stete/{itemId}", 1, false);
+                var item = await _apiService.GetById(Convert.ToInt32(itemId), $"stete/{itemId}", 1, false);
                 // Clearing first stops a reload from duplicating documents. If item.dokumenti is
                 // null, the list is left empty.
                 dokumenti.Clear();
