@@ -155,7 +155,7 @@ namespace ZensaVio.ViewModels
                     // The premium is rebuilt from the table on each change so that the extras
                     // stack again on a fresh base. Each extra adds a share of the base, not of the
                     // running total.
-                    PolicaOsiguranja = (double)cijenePolica[Convert.ToInt32(_selectedSnagaMotora), Convert.ToInt32(_selectedPopust)];
+                    PolicaOsiguranja = cijenePolica[Convert.ToInt32(_selectedSnagaMotora), Convert.ToInt32(_selectedPopust)];
                     OsnovnaPolica = PolicaOsiguranja;
 
                     if (SelectedTaxi)
@@ -237,7 +237,7 @@ namespace ZensaVio.ViewModels
                 // Same rebuild as in SelectedPopust, this time triggered by a change of power.
                 if (_selectedPopust != null)
                 {
-                    PolicaOsiguranja = (double)cijenePolica[Convert.ToInt32(_selectedSnagaMotora), Convert.ToInt32(_selectedPopust)];
+                    PolicaOsiguranja = cijenePolica[Convert.ToInt32(_selectedSnagaMotora), Convert.ToInt32(_selectedPopust)];
                     OsnovnaPolica = PolicaOsiguranja;
                     if (SelectedTaxi)
                     {

@@ -214,10 +214,10 @@ namespace ZensaVio.ViewModels
             }
             // Building sum is 1200 KM per unit of area and contents 300 KM; for area 50 that is
             // 60,000 and 15,000, 75,000 in all.
-            int osiguranaSumaZgrade = (int)(1200 * povrsina);
+            int osiguranaSumaZgrade = 1200 * povrsina;
             // The "###,###.##" format prints nothing for zero, so an area of 0 shows "=  KM".
             OsiguranaSuma = "= " + osiguranaSumaZgrade.ToString("###,###.##") + " KM";
-            int osiguranaSumaStvari = (int)(300 * povrsina);
+            int osiguranaSumaStvari = 300 * povrsina;
             OsiguranaSumaStvari = "= " + osiguranaSumaStvari.ToString("###,###.##") + " KM";
 
             JelPrikazano = true;

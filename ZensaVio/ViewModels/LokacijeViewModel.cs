@@ -427,9 +427,7 @@ namespace ZensaVio.ViewModels
                     {
                         if (DependencyService.Get<Helpers.ILocationSettings>().isGpsAvailable())
                         {
-                            var zadnjaLokacija = Geolocation.GetLastKnownLocationAsync();
-                            await zadnjaLokacija;
-                            var korisnikovaLokacija = zadnjaLokacija.Result;
+                            var korisnikovaLokacija = await Geolocation.GetLastKnownLocationAsync();
                             // If no last known position is cached, a fresh fix is requested with
                             // high accuracy and a 30-second timeout.
                             if (korisnikovaLokacija == null)

@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using HistoryModel = ZensaVio.Models.Steta;
 
 namespace ZensaVio.ViewModels
 {
@@ -46,7 +45,7 @@ namespace ZensaVio.ViewModels
         /// The "Steta" argument and the route "stete/{id}" both go to APIService, which defines
         /// their meaning.
         /// </summary>
-        private readonly APIService<HistoryModel> _apiService = new APIService<HistoryModel>("Steta");
+        private readonly APIService<Steta> _apiService = new APIService<Steta>("Steta");
 
         /// <summary>
         /// GlobalInstance returns one shared downloader. Its OnFileDownloaded event outlives this
@@ -74,8 +73,8 @@ namespace ZensaVio.ViewModels
             fileName = item.originalFileName;
             // Removing the handler before adding it keeps exactly one subscription on the shared
             // downloader. Without this, repeated taps would open the file once per subscription.
-            downloader.OnFileDownloaded -= FilesService_OnFileDownloaded;
-            downloader.OnFileDownloaded += FilesService_OnFileDownloaded;
+            downloader.OnFileDownloaded -= Downloader_OnFileDownloaded;
+            downloader.OnFileDownloaded += Downloader_OnFileDownloaded;
             // The folder name passed here must match the one that OpenPdfFile combines with
             // StorageDirectory.
             downloader.DownloadFile(item.fileUrl, "SoldeTo");
@@ -95,10 +94,10 @@ namespace ZensaVio.ViewModels
         /// The event arguments are ignored. The file that opens is whichever one fileName last
         /// named.
         /// </summary>
-        void FilesService_OnFileDownloaded(object sender, DownloadEventArgs e)
+        void Downloader_OnFileDownloaded(object sender, DownloadEventArgs e)
         {
            // Unsubscribed once its download is done, so a page left behind opens nothing later.
-           downloader.OnFileDownloaded -= FilesService_OnFileDownloaded;
+           downloader.OnFileDownloaded -= Downloader_OnFileDownloaded;
            OpenPdfFile();
         }        
         public void OnAppearing()       

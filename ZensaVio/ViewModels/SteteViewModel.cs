@@ -36,8 +36,7 @@ namespace ZensaVio.ViewModels
             {
                 Stete.Clear();
                 var obj = await _apiService.GetAll("getStete", "", "", 1, false);
-                var steta = obj.Data;
-                foreach (var item in steta)
+                foreach (var item in obj.Data)
                 {
                     Stete.Add(item);
                 }

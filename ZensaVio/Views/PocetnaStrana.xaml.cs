@@ -188,7 +188,7 @@ namespace ZensaVio.Views
                 Text = "",
                 Padding = new Thickness(0, 80, 0, 0),
                 TextColor = textColor,
-                BorderColor = Color.FromRgba(0.6431372761726379, 0.04313725605607033, 0.05098039284348488, 0d),
+                BorderColor = Color.FromHex("#00A40B0D"),
                 BackgroundColor = Color.Transparent,
                 CornerRadius = 10,
                 BorderWidth = 0
