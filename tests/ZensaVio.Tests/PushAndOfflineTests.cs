@@ -52,12 +52,11 @@ public class PushAndOfflineTests : IDisposable
             online.Do("tap Štete");
             Assert.Contains("Prijava štete na vozilu", online.Do("tap Šteta na vozilu"));
         }
+        // The API's output is read on another thread: its line may come in a moment after the screen.
+        Assert.True(SpinWait.SpinUntil(() => { lock (api.Output) return api.Output.ToString().Contains("GET /api/Steta/1"); }, 5000));
         int asked;
         lock (api.Output)
-        {
-            Assert.Contains("GET /api/Steta/1", api.Output.ToString());
             asked = api.Output.Length;
-        }
 
         // Same storage, the server up, no internet: the list is still within its minute, the claim comes from the cache.
         using var offline = new Phone(api.Url, "--offline", storage);
